@@ -9,7 +9,7 @@ using UnityEngine.UI;
 // and the engine's loop (Start, then frames of 0.02 s), driven by the player's clicks and keys.
 public class Scene
 {
-    public const float FrameTime = 0.02f;
+    public const double FrameTime = 0.02;
     private static readonly string[] MenuCanvases = { "CanvasMenu", "CanvasHeader", "CanvasAboutUs", "CanvasFlag1", "CanvasFlag2" };
 
     public readonly Cake cake;

@@ -118,7 +118,7 @@ namespace UnityEngine
         public static void EndFrame(double dt)
         {
             time += dt;
-            var due = waiting.Where(w => w.due <= time + 1e-9).ToList();
+            var due = waiting.Where(w => w.due <= time + 1e-6).ToList();
             waiting.RemoveAll(w => due.Contains(w));
             foreach (var w in due) Resume(w.routine);
             pressed.Clear();

@@ -23,6 +23,8 @@ public class GameTests : GameTest
         string printed = Printed();
         Assert.Contains("sound MusicAudio: play", printed);
         Assert.DoesNotContain("pause", printed);
+        Assert.Contains("[0.00s] +CanvasRespect -CanvasAboutUs -CanvasMenu", printed);
+        Assert.Contains("[3.00s] -CanvasRespect +CanvasAboutUs +CanvasMenu", printed);
         Assert.True(Shown("CanvasMenu") && Shown("CanvasHeader"));
     }
 
@@ -141,6 +143,27 @@ public class GameTests : GameTest
     }
 
     [Fact]
+    public void J4_LevelSixtyIsRealAndEndsOnTheFinalWinScreen()
+    {
+        PlayerPrefs.SetString("NoFirstTime", "YES");
+        PlayerPrefs.SetInt("UsingKnife", 1);
+        PlayerPrefs.SetInt("LastLevel", 60);
+        PlayerPrefs.SetString("AnswerInLevel60", "Cake");
+        Launch();
+        Assert.Equal("Real", PlayerPrefs.GetString("AnswerInLevel60"));
+        Act("btnPlay", "btnNextLevelsInPage1", "btnNextLevelsInPage2", "btnLevels[60]", "btnCake");
+        Assert.True(Shown("CanvasLooser"));
+        Assert.False(Shown("btnSkipLevelByWatchAd"));
+        Act("btnRestartLevel", "btnReal");
+        Assert.True(Shown("CanvasWinFinalLevel"));
+        Assert.False(Shown("CanvasWinner"));
+        Assert.Equal(60, PlayerPrefs.GetInt("LastLevel"));
+        Act("btnReturnToMenuFromWinFinalLevel");
+        Assert.False(Shown("CanvasGame"));
+        Assert.Single(ShownOf(LevelPages));
+    }
+
+    [Fact]
     public void J5_NextLevelStartsTheNextOneAndReturnGoesToTheLevelsPage()
     {
         Launch();
@@ -165,8 +188,10 @@ public class GameTests : GameTest
         Act("btnPlay", "btnLevels[1]", "btnCake", "btnRestartLevel");
         Assert.False(Shown("CanvasLooser"));
         Assert.Equal("1 سطح ", Text("txtLevelName"));
-        Assert.True(Clickable("btnReal") && Clickable("btnCake"));
-        Act("btnReal");
+        Assert.True(Clickable("btnReal") && Clickable("btnCake") && Clickable("btnMenuInGame"));
+        Act("btnMenuInGame");
+        Assert.True(Shown("CanvasReturnToMenu"));
+        Act("btnStayInGamePage", "btnReal");
         Assert.True(Shown("CanvasWinner"));
     }
 

@@ -258,6 +258,7 @@ public class Cake : MonoBehaviour
         }
         PlayerPrefs.SetString("AnswerInLevel" + 1.ToString(), "Real");
         PlayerPrefs.SetString("AnswerInLevel" + 40.ToString(), "Real");
+        PlayerPrefs.SetString("AnswerInLevel" + 60.ToString(), "Real");
 
         //اجرای موزیک پس زمینه 
         MusicAudio.Play();
@@ -271,6 +272,7 @@ public class Cake : MonoBehaviour
         {
           imgLocks[L].SetActive(true);
         }
+        StartCoroutine(Respect(3));
 
       // ثبت موقعیت اولیه دکمه ها در صحنه بازی
       btnRealPositionX = btnReal.GetComponent<RectTransform>().transform.localPosition.x;
@@ -1084,7 +1086,7 @@ public class Cake : MonoBehaviour
     {
       btnReal.SetActive(true);
       btnCake.SetActive(true);
-      btnReturnToMenu.GetComponent<Button>().enabled = false;
+      btnMenuInGame.GetComponent<Button>().enabled = false;
       btnReal.GetComponent<Button>().enabled = false;
       btnCake.GetComponent<Button>().enabled = false;
       btnReal.GetComponent<RectTransform>().transform.localPosition = new Vector2(btnRealPositionX + 400, btnRealPositionY);
@@ -1103,7 +1105,7 @@ public class Cake : MonoBehaviour
       btnReal.GetComponent<RectTransform>().transform.localPosition = new Vector2(btnRealPositionX, btnRealPositionY);
       btnCake.GetComponent<RectTransform>().transform.localPosition = new Vector2(btnFakePositionX, btnFakePositionY);
 
-      btnReturnToMenu.GetComponent<Button>().enabled = true;
+      btnMenuInGame.GetComponent<Button>().enabled = true;
       btnReal.GetComponent<Button>().enabled = true;
       btnCake.GetComponent<Button>().enabled = true;
     }
