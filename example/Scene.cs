@@ -48,7 +48,7 @@ public class Scene
 
     public GameObject this[string name] => objects[name];
 
-    public T Script<T>(string name) where T : MonoBehaviour, new()
+    private T Script<T>(string name) where T : MonoBehaviour, new()
     {
         var script = Add(new GameObject(name)).AddComponent<T>();
         scripts.Add(script);

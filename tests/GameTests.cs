@@ -78,7 +78,6 @@ public class GameTests : GameTest
     public void J3_UnlockedLevelStartsWithItsObjectAndKnifeThenTheAnswerButtons()
     {
         Launch();
-        PlayerPrefs.SetInt("UsingKnife", 1);
         Act("btnPlay", "btnLevels[1]");
         Assert.True(Shown("CanvasGame"));
         Assert.False(Shown("CanvasLevels1to20"));
