@@ -109,6 +109,11 @@ public class GameTests : GameTest
         Assert.False(Shown("CanvasLooser"));
         Assert.Equal(2, PlayerPrefs.GetInt("LastLevel"));
         Assert.Equal("Real", PlayerPrefs.GetString("AnswerInLevel1"));
+
+        PlayerPrefs.SetInt("LastLevel", 30);
+        Act("btnReturnToMenuFromWinner", "btnLevels[1]", "btnReal");
+        Assert.True(Shown("CanvasWinner"));
+        Assert.Equal(30, PlayerPrefs.GetInt("LastLevel"));
     }
 
     [Fact]
@@ -121,6 +126,11 @@ public class GameTests : GameTest
         Assert.True(Shown("CanvasWinner"));
         Assert.Equal(6, PlayerPrefs.GetInt("LastLevel"));
         Assert.Equal("Cake", PlayerPrefs.GetString("AnswerInLevel5"));
+
+        PlayerPrefs.SetInt("LastLevel", 30);
+        Act("btnReturnToMenuFromWinner", "btnLevels[5]", "btnCake");
+        Assert.True(Shown("CanvasWinner"));
+        Assert.Equal(30, PlayerPrefs.GetInt("LastLevel"));
     }
 
     [Fact]
@@ -178,6 +188,11 @@ public class GameTests : GameTest
         Act("btnLevels[1]", "btnCake", "btnReturnToMenuFromLooser");
         Assert.Equal(new[] { "CanvasLevels1to20" }, ShownOf(LevelPages));
         Assert.False(Shown("CanvasGame"));
+
+        PlayerPrefs.SetInt("LastLevel", 30);
+        Act("btnLevels[1]", "btnReal", "btnNextLevel");
+        Assert.Equal("2 سطح ", Text("txtLevelName"));
+        Assert.Equal(30, PlayerPrefs.GetInt("LastLevel"));
     }
 
     [Fact]

@@ -424,7 +424,7 @@ public class Cake : MonoBehaviour
     public void GoLevelsPage()
     {
       int LastLevel = PlayerPrefs.GetInt("LastLevel");
-      int LLPage = LastLevel / 20 + 1;
+      int LLPage = (LastLevel - 1) / 20 + 1;
       CanvasHeader.SetActive(false);
       imgFakeMenuPage.SetActive(true);
       imgFakeMenuTitle.SetActive(true);
@@ -824,7 +824,7 @@ public class Cake : MonoBehaviour
       CanvasSettingPage.SetActive(false);
       CanvasExitPage.SetActive(false);
       CanvasGame.SetActive(false);
-      int LLPage = CurrentLevel / 20 + 1;
+      int LLPage = (CurrentLevel - 1) / 20 + 1;
       if(LLPage == 1)
       {
         CanvasLevels1to20.SetActive(true);
@@ -861,7 +861,7 @@ public class Cake : MonoBehaviour
     public void NextLevel()
     {
          
-      PlayerPrefs.SetInt("LastLevel", CurrentLevel + 1);
+      PlayerPrefs.SetInt("LastLevel", Math.Max(PlayerPrefs.GetInt("LastLevel"), CurrentLevel + 1));
       GoLevel(CurrentLevel + 1);
       PlayerPrefs.SetInt("AdUsedForSkipLevel", 0);
     }
@@ -904,8 +904,8 @@ public class Cake : MonoBehaviour
     {
       if(CurrentLevel != NumberOfLevels)
       {
-        PlayerPrefs.SetInt("LastLevel", CurrentLevel + 1);
-      PlayerPrefs.SetInt("AdUsedForSkipLevel", 0);
+        PlayerPrefs.SetInt("LastLevel", Math.Max(PlayerPrefs.GetInt("LastLevel"), CurrentLevel + 1));
+      PlayerPrefs.SetInt("AdUsedForSkipLevel", 1);
       }
     }
 
@@ -983,7 +983,7 @@ public class Cake : MonoBehaviour
       {
         CanvasHeader.SetActive(true);
         imgFakeMenuPage.SetActive(false);
-        imgFakeMenuTitle.SetActive(true);
+        imgFakeMenuTitle.SetActive(false);
         CanvasExitPage.SetActive(false);
       }
       
@@ -1191,7 +1191,7 @@ public class Cake : MonoBehaviour
       {
       //استمرار بازی به لول بعدی 
         PlayerPrefs.SetString("AnswerInLevel"+CurrentLevel.ToString(), "Real");
-        PlayerPrefs.SetInt("LastLevel", CurrentLevel + 1);
+        PlayerPrefs.SetInt("LastLevel", Math.Max(PlayerPrefs.GetInt("LastLevel"), CurrentLevel + 1));
         CanvasWinner.SetActive(true);
       } 
     }
@@ -1326,7 +1326,7 @@ public class Cake : MonoBehaviour
       CorrectAnswerFxPlay ();
       //استمرار بازی به لول بعدی 
       PlayerPrefs.SetString("AnswerInLevel"+CurrentLevel.ToString(), "Cake");
-      PlayerPrefs.SetInt("LastLevel", CurrentLevel + 1);
+      PlayerPrefs.SetInt("LastLevel", Math.Max(PlayerPrefs.GetInt("LastLevel"), CurrentLevel + 1));
       CanvasWinner.SetActive(true);
     }
     // صحنه پاسخ غلط به سوال کیکی
