@@ -145,6 +145,7 @@ public class TapsellPlusAdsManagerKinfe6 : MonoBehaviour
                     else
                     {
                         rewardedLoadCount = 0;
+                        isLoadingRewarded = false;
                     }
                 });
         }
@@ -156,6 +157,7 @@ public class TapsellPlusAdsManagerKinfe6 : MonoBehaviour
 
     private void RequestBanner(int horizontalGravirty, int verticalGravity)
     {
+        isLoadingBanner = true;
         TapsellPlus.RequestStandardBannerAd(bannerZoneID, bannerType,
             (tapsellPlusAdModel) =>
             {
@@ -193,6 +195,7 @@ public class TapsellPlusAdsManagerKinfe6 : MonoBehaviour
                 else
                 {
                     bannerLoadCount = 0;
+                    isLoadingBanner = false;
                 }
             });
     }

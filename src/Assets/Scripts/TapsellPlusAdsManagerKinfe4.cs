@@ -156,6 +156,7 @@ public class TapsellPlusAdsManagerKinfe4 : MonoBehaviour
                 else
                 {
                     rewardedLoadCount = 0;
+                    isLoadingRewarded = false;
                 }
             });
         }
@@ -167,6 +168,7 @@ public class TapsellPlusAdsManagerKinfe4 : MonoBehaviour
 
     private void RequestBanner(int horizontalGravirty, int verticalGravity)
     {
+        isLoadingBanner = true;
         TapsellPlus.RequestStandardBannerAd(bannerZoneID, bannerType, delegate (TapsellPlusAdModel tapsellPlusAdModel)
         {
             Log("RequestBanner on response: " + tapsellPlusAdModel.responseId);
@@ -198,6 +200,7 @@ public class TapsellPlusAdsManagerKinfe4 : MonoBehaviour
             else
             {
                 bannerLoadCount = 0;
+                isLoadingBanner = false;
             }
         });
     }

@@ -133,6 +133,7 @@ public class TapsellPlusAdsManagerKinfe2 : MonoBehaviour
                 else
                 {
                     rewardedLoadCount = 0;
+                    isLoadingRewarded = false;
                 }
             });
         }
@@ -144,7 +145,7 @@ public class TapsellPlusAdsManagerKinfe2 : MonoBehaviour
 
     private void RequestBanner(int horizontalGravirty, int verticalGravity)
     {
-
+        isLoadingBanner = true;
         TapsellPlus.RequestStandardBannerAd(bannerZoneID, bannerType, (x) =>
         {
             Log("RequestBanner on response: " + x.responseId);
@@ -174,7 +175,10 @@ public class TapsellPlusAdsManagerKinfe2 : MonoBehaviour
                 StartCoroutine(Lunch(1, () => RequestBanner(horizontalGravirty, verticalGravity)));
             }
             else
+            {
                 bannerLoadCount = 0;
+                isLoadingBanner = false;
+            }
         });
     }
     #endregion

@@ -113,6 +113,7 @@ public class TapsellPlusAdsManager : MonoBehaviour
                 else
                 {
                     interstitialLoadCount = 0;
+                    isLoadingIntersitial = false;
                 }
             });
         }
@@ -147,6 +148,7 @@ public class TapsellPlusAdsManager : MonoBehaviour
                 else
                 {
                     rewardedLoadCount = 0;
+                    isLoadingRewarded = false;
                 }
             });
         }
@@ -158,7 +160,7 @@ public class TapsellPlusAdsManager : MonoBehaviour
 
     private void RequestBanner(int horizontalGravirty, int verticalGravity)
     {
-
+        isLoadingBanner = true;
         TapsellPlus.RequestStandardBannerAd(bannerZoneID, bannerType, (x) =>
         {
             Log("RequestBanner on response: " + x.responseId);
@@ -188,7 +190,10 @@ public class TapsellPlusAdsManager : MonoBehaviour
                 StartCoroutine(Lunch(1, () => RequestBanner(horizontalGravirty, verticalGravity)));
             }
             else
+            {
                 bannerLoadCount = 0;
+                isLoadingBanner = false;
+            }
         });
     }
     #endregion
@@ -207,7 +212,6 @@ public class TapsellPlusAdsManager : MonoBehaviour
             TapsellPlus.ShowRewardedVideoAd(intersitialAdModel.responseId, (x) =>
             {
                 Log("Intersitial onOpenAd " + x.zoneId);
-                PlayerPrefs.SetInt("AdUsedForSkipLevel", 1);
             }, (x) =>
             {
                 PlayerPrefs.SetInt("AdUsedForSkipLevel", 1);
