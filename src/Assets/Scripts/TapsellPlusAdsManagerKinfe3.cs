@@ -107,11 +107,11 @@ public class TapsellPlusAdsManagerKinfe3 : MonoBehaviour
 			{
 				Log("RequestInterstitial Error: " + error.message);
 				intersitialAdModel = null;
-				if (interstitialLoadCount < 5)
+				if (interstitialLoadCount < InterstitialMaxLoad)
 				{
 					interstitialLoadCount++;
 					Log($"failded: interstitial requested for {interstitialLoadCount} times\n\nError: {error.message}");
-					StartCoroutine(Lunch(1f, delegate
+					StartCoroutine(Lunch(MaxTryFrequency, delegate
 					{
 						RequestInterstitial();
 					}));
@@ -144,11 +144,11 @@ public class TapsellPlusAdsManagerKinfe3 : MonoBehaviour
 			{
 				Log("RequestRewarded Error: " + error.message);
 				rewardedAdModel = null;
-				if (rewardedLoadCount < 5)
+				if (rewardedLoadCount < RewardedMaxLoad)
 				{
 					rewardedLoadCount++;
 					Log($"failded: Rewarded requested for {rewardedLoadCount} times\n\nError: {error.message}");
-					StartCoroutine(Lunch(1f, delegate
+					StartCoroutine(Lunch(MaxTryFrequency, delegate
 					{
 						RequestRewarded();
 					}));
@@ -188,11 +188,11 @@ public class TapsellPlusAdsManagerKinfe3 : MonoBehaviour
 		{
 			Log("RequestBanner Error: " + error.message);
 			bannerAdModel = null;
-			if (bannerLoadCount < 5)
+			if (bannerLoadCount < BannerMaxLoad)
 			{
 				bannerLoadCount++;
 				Log($"failded: Banner requested for {bannerLoadCount} times\n\nError: {error.message}");
-				StartCoroutine(Lunch(1f, delegate
+				StartCoroutine(Lunch(MaxTryFrequency, delegate
 				{
 					RequestBanner(horizontalGravirty, verticalGravity);
 				}));

@@ -94,7 +94,7 @@ public class TapsellPlusAdsManagerKinfe2 : MonoBehaviour
                 {
                     interstitialLoadCount++;
                     Log($"failded: interstitial requested for {interstitialLoadCount} times\n\nError: {x.message}");
-                    StartCoroutine(Lunch(1, () => RequestInterstitial()));
+                    StartCoroutine(Lunch(MaxTryFrequency, () => RequestInterstitial()));
                 }
                 else
                 {
@@ -128,7 +128,7 @@ public class TapsellPlusAdsManagerKinfe2 : MonoBehaviour
                 {
                     rewardedLoadCount++;
                     Log($"failded: Rewarded requested for {rewardedLoadCount} times\n\nError: {x.message}");
-                    StartCoroutine(Lunch(1, () => RequestRewarded()));
+                    StartCoroutine(Lunch(MaxTryFrequency, () => RequestRewarded()));
                 }
                 else
                 {
@@ -172,7 +172,7 @@ public class TapsellPlusAdsManagerKinfe2 : MonoBehaviour
             {
                 bannerLoadCount++;
                 Log($"failded: Banner requested for {bannerLoadCount} times\n\nError: {x.message}");
-                StartCoroutine(Lunch(1, () => RequestBanner(horizontalGravirty, verticalGravity)));
+                StartCoroutine(Lunch(MaxTryFrequency, () => RequestBanner(horizontalGravirty, verticalGravity)));
             }
             else
             {

@@ -108,7 +108,7 @@ public class TapsellPlusAdsManager : MonoBehaviour
                 {
                     interstitialLoadCount++;
                     Log($"failded: interstitial requested for {interstitialLoadCount} times\n\nError: {x.message}");
-                    StartCoroutine(Lunch(1, () => RequestInterstitial()));
+                    StartCoroutine(Lunch(MaxTryFrequency, () => RequestInterstitial()));
                 }
                 else
                 {
@@ -143,7 +143,7 @@ public class TapsellPlusAdsManager : MonoBehaviour
                 {
                     rewardedLoadCount++;
                     Log($"failded: Rewarded requested for {rewardedLoadCount} times\n\nError: {x.message}");
-                    StartCoroutine(Lunch(1, () => RequestRewarded()));
+                    StartCoroutine(Lunch(MaxTryFrequency, () => RequestRewarded()));
                 }
                 else
                 {
@@ -187,7 +187,7 @@ public class TapsellPlusAdsManager : MonoBehaviour
             {
                 bannerLoadCount++;
                 Log($"failded: Banner requested for {bannerLoadCount} times\n\nError: {x.message}");
-                StartCoroutine(Lunch(1, () => RequestBanner(horizontalGravirty, verticalGravity)));
+                StartCoroutine(Lunch(MaxTryFrequency, () => RequestBanner(horizontalGravirty, verticalGravity)));
             }
             else
             {
