@@ -1153,7 +1153,7 @@ public class Cake : MonoBehaviour
       }
       imgKnife.GetComponent<RectTransform>().transform.localPosition = new Vector2(KnifePositionX, KnifePositionY - 100);
 
-      if (CurrentLevel == 60)
+      if (CurrentLevel == NumberOfLevels)
       {
         ObjectCommingFxPlay ();
         for (int i = 0 ; i <= 1000; i += 50)
@@ -1183,7 +1183,7 @@ public class Cake : MonoBehaviour
       txtSubtitleRealTrue.SetActive(false);
 
       CorrectAnswerFxPlay ();
-      if (CurrentLevel == 60)
+      if (CurrentLevel == NumberOfLevels)
       {
         CanvasWinFinalLevel.SetActive(true);
       }
@@ -1371,7 +1371,7 @@ public class Cake : MonoBehaviour
         yield return new WaitForSeconds(0.04f);
       }
       imgKnife.GetComponent<RectTransform>().transform.localPosition = new Vector2(KnifePositionX, KnifePositionY - 100);
-      if (CurrentLevel == 60)
+      if (CurrentLevel == NumberOfLevels)
       {
         ObjectCommingFxPlay ();
         for (int i = 0 ; i <= 1000; i += 50)
