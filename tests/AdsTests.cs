@@ -5,7 +5,7 @@ using Xunit;
 public class AdsTests : GameTest
 {
     [Fact]
-    public void J8_WatchingTheAdUnlocksTheChosenKnife()
+    public void WatchingTheAdUnlocksTheChosenKnife()
     {
         Launch();
         Act("btnPlay", "btnKhnifeSelectionInLP1", "btnChooseKnife[4]");
@@ -25,7 +25,7 @@ public class AdsTests : GameTest
     }
 
     [Fact]
-    public void J8_AdNoteHidesWhenEveryKnifeIsUnlocked()
+    public void AdNoteHidesWhenEveryKnifeIsUnlocked()
     {
         Launch();
         for (int knife = 2; knife <= 5; knife++) PlayerPrefs.SetString("Knife" + knife, "Unlock");
@@ -36,7 +36,7 @@ public class AdsTests : GameTest
     }
 
     [Fact]
-    public void J9_SkipALostLevelByTheInterstitial()
+    public void SkipALostLevelByTheInterstitial()
     {
         Launch();
         Act("btnPlay", "btnLevels[1]", "btnCake");
@@ -53,7 +53,7 @@ public class AdsTests : GameTest
     }
 
     [Fact]
-    public void J14_BannerIsRequestedShownHiddenAndShownAgain()
+    public void BannerIsRequestedShownHiddenAndShownAgain()
     {
         Launch();
         Printed();
@@ -73,7 +73,7 @@ public class AdsTests : GameTest
     [InlineData(4)]
     [InlineData(5)]
     [InlineData(6)]
-    public void J15_EachKnifesOwnAdUnlocksIt(int knife)
+    public void EachKnifesOwnAdUnlocksIt(int knife)
     {
         Launch();
         Act("rewardedBtnKinfe" + knife);
@@ -86,7 +86,7 @@ public class AdsTests : GameTest
     }
 
     [Fact]
-    public void J16_EmptyKeyLogsTheInitErrorAndNoAdShows()
+    public void EmptyKeyLogsTheInitErrorAndNoAdShows()
     {
         scene = new Scene();
         Scene.Set(scene.ads, "TapsellKey", "");
@@ -101,7 +101,7 @@ public class AdsTests : GameTest
     }
 
     [Fact]
-    public void J16_FailedRequestsAreRetriedEverySecondFiveTimesThenGivenUp()
+    public void FailedRequestsAreRetriedEverySecondFiveTimesThenGivenUp()
     {
         scene = new Scene();
         Scene.Set(scene.ads, "rewardedZoneID", "");

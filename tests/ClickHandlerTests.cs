@@ -7,7 +7,7 @@ using Xunit;
 public class ClickHandlerTests
 {
     [Fact]
-    public void J17_MouseUpOnItsObjectRaisesONClick()
+    public void MouseUpOnItsObjectRaisesONClick()
     {
         var handlerObject = new GameObject("handler");
         int clicks = 0;

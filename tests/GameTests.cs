@@ -7,7 +7,7 @@ public class GameTests : GameTest
     private static readonly string[] LevelPages = { "CanvasLevels1to20", "Canvaslevels21to40", "Canvaslevels41to60" };
 
     [Fact]
-    public void J1_FirstLaunchSavesTheDefaultsAndShowsTheMenu()
+    public void FirstLaunchSavesTheDefaultsAndShowsTheMenu()
     {
         Launch();
         Assert.Equal(1, PlayerPrefs.GetInt("LastLevel"));
@@ -29,7 +29,7 @@ public class GameTests : GameTest
     }
 
     [Fact]
-    public void J1_LaterLaunchKeepsWhatWasSavedAndPausesMusicWhenOff()
+    public void LaterLaunchKeepsWhatWasSavedAndPausesMusicWhenOff()
     {
         Launch();
         PlayerPrefs.SetInt("LastLevel", 7);
@@ -43,7 +43,7 @@ public class GameTests : GameTest
     }
 
     [Fact]
-    public void J2_LevelsPagesOpenOnTheLastLevelReachedAndPage()
+    public void LevelsPagesOpenOnTheLastLevelReachedAndPage()
     {
         Launch();
         Act("btnPlay");
@@ -75,7 +75,7 @@ public class GameTests : GameTest
     }
 
     [Fact]
-    public void J3_UnlockedLevelStartsWithItsObjectAndKnifeThenTheAnswerButtons()
+    public void UnlockedLevelStartsWithItsObjectAndKnifeThenTheAnswerButtons()
     {
         Launch();
         Act("btnPlay", "btnLevels[1]");
@@ -89,7 +89,7 @@ public class GameTests : GameTest
     }
 
     [Fact]
-    public void J3_LockedLevelPlaysTheLockAnimationAndStaysOnThePage()
+    public void LockedLevelPlaysTheLockAnimationAndStaysOnThePage()
     {
         Launch();
         Act("btnPlay", "btnLevels[2]");
@@ -101,7 +101,7 @@ public class GameTests : GameTest
     }
 
     [Fact]
-    public void J4_RightRealAnswerWinsAndUnlocksTheNextLevel()
+    public void RightRealAnswerWinsAndUnlocksTheNextLevel()
     {
         Launch();
         Act("btnPlay", "btnLevels[1]", "btnReal");
@@ -117,7 +117,7 @@ public class GameTests : GameTest
     }
 
     [Fact]
-    public void J4_SavedCakeAnswerIsKeptAndAnsweringCakeWins()
+    public void SavedCakeAnswerIsKeptAndAnsweringCakeWins()
     {
         Launch();
         PlayerPrefs.SetInt("LastLevel", 5);
@@ -134,7 +134,7 @@ public class GameTests : GameTest
     }
 
     [Fact]
-    public void J4_WrongAnswersVibrateAndLose()
+    public void WrongAnswersVibrateAndLose()
     {
         Launch();
         Act("btnPlay", "btnLevels[1]");
@@ -152,7 +152,7 @@ public class GameTests : GameTest
     }
 
     [Fact]
-    public void J4_LevelSixtyIsRealAndEndsOnTheFinalWinScreen()
+    public void LevelSixtyIsRealAndEndsOnTheFinalWinScreen()
     {
         PlayerPrefs.SetString("NoFirstTime", "YES");
         PlayerPrefs.SetInt("UsingKnife", 1);
@@ -173,7 +173,7 @@ public class GameTests : GameTest
     }
 
     [Fact]
-    public void J5_NextLevelStartsTheNextOneAndReturnGoesToTheLevelsPage()
+    public void NextLevelStartsTheNextOneAndReturnGoesToTheLevelsPage()
     {
         Launch();
         Act("btnPlay", "btnLevels[1]", "btnReal", "btnNextLevel");
@@ -196,7 +196,7 @@ public class GameTests : GameTest
     }
 
     [Fact]
-    public void J5_RestartAfterALossPlaysTheLevelAgain()
+    public void RestartAfterALossPlaysTheLevelAgain()
     {
         Launch();
         Act("btnPlay", "btnLevels[1]", "btnCake", "btnRestartLevel");
@@ -210,7 +210,7 @@ public class GameTests : GameTest
     }
 
     [Fact]
-    public void J6_InGameMenuAsksThenStaysOrReturnsToTheLevelsPage()
+    public void InGameMenuAsksThenStaysOrReturnsToTheLevelsPage()
     {
         Launch();
         Act("btnPlay", "btnLevels[1]", "btnMenuInGame");
@@ -225,7 +225,7 @@ public class GameTests : GameTest
     }
 
     [Fact]
-    public void J7_KnifePageMarksTheKnifeInUseAndAnUnlockedKnifeIsChosen()
+    public void KnifePageMarksTheKnifeInUseAndAnUnlockedKnifeIsChosen()
     {
         Launch();
         PlayerPrefs.SetString("Knife3", "Unlock");
@@ -248,7 +248,7 @@ public class GameTests : GameTest
     }
 
     [Fact]
-    public void J7_LockedKnifeAsksForAnAdAndCancelCloses()
+    public void LockedKnifeAsksForAnAdAndCancelCloses()
     {
         Launch();
         PlayerPrefs.SetInt("LastLevel", 25);
@@ -267,7 +267,7 @@ public class GameTests : GameTest
     }
 
     [Fact]
-    public void J10_SettingsShowAndSaveSoundAndMusic()
+    public void SettingsShowAndSaveSoundAndMusic()
     {
         Launch();
         Act("btnGoSettingPage");
@@ -295,7 +295,7 @@ public class GameTests : GameTest
     }
 
     [Fact]
-    public void J11_ExitPageStaysWhereItCameFromOrQuits()
+    public void ExitPageStaysWhereItCameFromOrQuits()
     {
         Launch();
         Act("btnGoExitPageFromMenuPage");
@@ -316,7 +316,7 @@ public class GameTests : GameTest
     }
 
     [Fact]
-    public void J12_BackKeyStepsBackOnEachScreen()
+    public void BackKeyStepsBackOnEachScreen()
     {
         Launch();
         Act("Escape");
@@ -349,7 +349,7 @@ public class GameTests : GameTest
     }
 
     [Fact]
-    public void J13_WhoIAmButtonsOpenTheMyketPage()
+    public void WhoIAmButtonsOpenTheMyketPage()
     {
         Launch();
         Act("btnWhoIAmInMenu", "btnWhoIAmInGame");
